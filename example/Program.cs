@@ -112,7 +112,7 @@ public static class Program
 		List<StoreInfo> rows = new List<StoreInfo>
 		{
 			new StoreInfo { nIndex = 0, nNumber = 0, nPrice = 1100, nRewardValue = 300, strTitle = "Store_MagicStonePack", strComment = "Store_MagicStonePack_Comment", eStorePriceType = StorePriceType.Money, eStoreMenuType = StoreMenuType.Cash, ePackageProductType = PackageProductType.MagicStone },
-			new StoreInfo { nIndex = 8, nNumber = 1, nPrice = 100, strTitle = "Store_MaterialGamble", strComment = "Store_MaterialGamble_Comment", eStorePriceType = StorePriceType.Cash, eStoreMenuType = StoreMenuType.Cash, ePackageProductType = PackageProductType.EquipmentMaterialGamble },
+			new StoreInfo { nIndex = 8, nNumber = 1, nPrice = 100, strTitle = "Store_EquipmentMaterialGamble", strComment = "Store_EquipmentMaterialGamble_Comment", eStorePriceType = StorePriceType.Cash, eStoreMenuType = StoreMenuType.Cash, ePackageProductType = PackageProductType.EquipmentMaterialGamble },
 			new StoreInfo { nIndex = 9, nNumber = 2, nPrice = 150, strTitle = "Store_BossTicket", strComment = "Store_BossTicket_Comment", eStorePriceType = StorePriceType.Cash, eStoreMenuType = StoreMenuType.Cash, ePackageProductType = PackageProductType.BossTicket },
 			new StoreInfo { nIndex = 10, nNumber = 3, nPrice = 200, strTitle = "Store_GoldGamble", strComment = "Store_GoldGamble_Comment", eStorePriceType = StorePriceType.Cash, eStoreMenuType = StoreMenuType.Cash, ePackageProductType = PackageProductType.GoldGamble },
 		};
