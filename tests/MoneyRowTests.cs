@@ -6,6 +6,12 @@ using IAPProduct = Purchaser.IAPProduct;
 
 public class MoneyRowTests : SceneTest
 {
+	/// <summary>The buy flag and whether the indicator shows.</summary>
+	private static (bool, bool) BuyState()
+	{
+		return (HDStore.StoreManager.instance.m_bNowBuyFlag, Indicator.instance.gameObject.activeSelf);
+	}
+
 	private static StorePackageCellObject Package(int nPackageIndex)
 	{
 		StorePackageCellObject cell = Program.MakeCell<StorePackageCellObject>();
@@ -22,7 +28,7 @@ public class MoneyRowTests : SceneTest
 	{
 		StoneRowTests.Row(StorePriceType.Money, PackageProductType.MagicStone, nIndex: 6).BuyButtonClick();
 		Assert.Equal("The store is not available right now. Please try again later.", LastPopupText());
-		Assert.False(HDStore.StoreManager.instance.m_bNowBuyFlag || Indicator.instance.gameObject.activeSelf);
+		Assert.Equal((false, false), BuyState());
 		Assert.Null(Purchaser.Instance.m_CheckoutProduct);
 	}
 
@@ -35,10 +41,10 @@ public class MoneyRowTests : SceneTest
 			StoreCellObject cell = StoneRowTests.Row(StorePriceType.Money, PackageProductType.MagicStone, nIndex: nIndex, nNumber: 2);
 			Assert.Equal(strPrice, cell.PriceLabel.text);
 			cell.BuyButtonClick();
-			Assert.True(Buying());
+			Assert.Equal((true, true), BuyState());
 			Assert.Equal(eProduct, Purchaser.Instance.m_CheckoutProduct);
 			Purchaser.Instance.CloseCheckout();
-			Assert.False(HDStore.StoreManager.instance.m_bNowBuyFlag || Indicator.instance.gameObject.activeSelf);
+			Assert.Equal((false, false), BuyState());
 		}
 	}
 
@@ -70,9 +76,9 @@ public class MoneyRowTests : SceneTest
 	public void PackageRowChecksOutItsProductAndTheUnpaidAnswerEndsTheWait()
 	{
 		Package(4).BuyButtonClick();
-		Assert.True(Buying());
+		Assert.Equal((true, true), BuyState());
 		Assert.Equal(IAPProduct.PACKAGE_05, Purchaser.Instance.m_CheckoutProduct);
 		Purchaser.Instance.CloseCheckout();
-		Assert.False(HDStore.StoreManager.instance.m_bNowBuyFlag || Indicator.instance.gameObject.activeSelf);
+		Assert.Equal((false, false), BuyState());
 	}
 }

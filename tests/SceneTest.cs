@@ -18,9 +18,4 @@ public abstract class SceneTest
 	{
 		return HDPopup.PopupManager.instance.m_PopupList[^1].GetComponent<UILabel>().text;
 	}
-
-	protected static bool Buying()
-	{
-		return HDStore.StoreManager.instance.m_bNowBuyFlag && Indicator.instance.gameObject.activeSelf;
-	}
 }
