@@ -147,12 +147,18 @@ namespace UnityEngine
 				{
 					foreach (MonoBehaviour behaviour in go.m_Components.FindAll(component => component is MonoBehaviour).ToArray())
 					{
-						if (!go.activeSelf || !behaviour.enabled || (strMethod == "Start") == behaviour.m_bStarted)
+						if (!go.activeSelf || !behaviour.enabled)
 						{
 							continue;
 						}
-						behaviour.m_bStarted = true;
-						behaviour.Call(strMethod);
+						// Start runs once, before a component's first Update; Update and LateUpdate
+						// wait for it.
+						bool bStart = strMethod == "Start";
+						if (bStart != behaviour.m_bStarted)
+						{
+							behaviour.m_bStarted = true;
+							behaviour.Call(strMethod);
+						}
 					}
 				}
 			}
