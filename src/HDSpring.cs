@@ -9,13 +9,9 @@ public class HDSpring : MonoBehaviour
 
 	public float strength = 10f;
 
-	public HDSpring.OnFinished onFinished;
+	public OnFinished onFinished;
 
 	private Transform mTrans;
-
-	public HDSpring()
-	{
-	}
 
 	private void Start()
 	{
@@ -29,44 +25,43 @@ public class HDSpring : MonoBehaviour
 
 	protected virtual void AdvanceTowardsPosition()
 	{
-		float deltaTime = RealTime.deltaTime;
-		bool flag = false;
-		Vector3 vector = NGUIMath.SpringLerp(this.mTrans.localPosition, this.target, this.strength, deltaTime);
+		bool finished = false;
+		Vector3 position = NGUIMath.SpringLerp(this.mTrans.localPosition, this.target, this.strength, RealTime.deltaTime);
 		// Snap once within 0.1 units (squared distance 0.01), then disable so Update stops and the
 		// callback fires only once.
-		if ((vector - this.target).sqrMagnitude < 0.01f)
+		if ((position - this.target).sqrMagnitude < 0.01f)
 		{
-			vector = this.target;
+			position = this.target;
 			base.enabled = false;
-			flag = true;
+			finished = true;
 		}
-		this.mTrans.localPosition = vector;
-		if (!flag)
+		this.mTrans.localPosition = position;
+		if (!finished)
 		{
 			return;
 		}
 		if (this.onFinished != null)
 		{
 			// Set only during the callback so the handler can tell which spring finished.
-			HDSpring.current = this;
+			current = this;
 			this.onFinished();
-			HDSpring.current = null;
+			current = null;
 		}
 	}
 
 	public static HDSpring Begin(GameObject go, Vector3 pos, float strength)
 	{
-		HDSpring hDSpring = go.GetComponent<HDSpring>();
-		if (hDSpring == null)
+		HDSpring spring = go.GetComponent<HDSpring>();
+		if (spring == null)
 		{
-			hDSpring = go.AddComponent<HDSpring>();
+			spring = go.AddComponent<HDSpring>();
 		}
-		hDSpring.target = pos;
-		hDSpring.strength = strength;
+		spring.target = pos;
+		spring.strength = strength;
 		// Clears any earlier callback; assign onFinished after Begin returns.
-		hDSpring.onFinished = null;
-		hDSpring.enabled = true;
-		return hDSpring;
+		spring.onFinished = null;
+		spring.enabled = true;
+		return spring;
 	}
 
 	public delegate void OnFinished();

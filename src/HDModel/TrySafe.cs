@@ -4,10 +4,6 @@ namespace HDModel
 {
 	public class TrySafe
 	{
-		public TrySafe()
-		{
-		}
-
 		public static bool Try(Action task)
 		{
 			bool result = false;
