@@ -127,7 +127,7 @@ public class StoreCellObject : UIReuseScrollViewCell
                 // The world count rounds up, so a player partway into a world is counted as having
                 // reached it. For example, if WorldGap were 100, wave 250 gives 3 and the text
                 // shows 30 and 150.
-                int nWorldCount = Mathf.CeilToInt((float)DataManager.instance.m_nLastPlayWave / (float)CommonHeader.WorldGap);
+                int nWorldCount = Mathf.CeilToInt((float)DataManager.instance.m_nLastPlayWave / CommonHeader.WorldGap);
                 TextLabel.text = string.Format(HDTextLanguage.TextManager.instance.GetText(m_StoreData.strComment), nWorldCount * 10, nWorldCount * 50);
                 break;
             case DefineEnum.PackageProductType.BossTicket:
@@ -135,14 +135,14 @@ public class StoreCellObject : UIReuseScrollViewCell
                 // table. Waves 1 to 100 give index 0, while wave 0 gives -1 and fails, so this
                 // path needs a last wave of at least 1. BuyButtonClick must compute the same
                 // value, or the text and the grant will disagree.
-                int nWorldIndex = Mathf.CeilToInt(DataManager.instance.m_nLastPlayWave / 100f) + 1;
+                int nWorldIndex = Mathf.CeilToInt((float)DataManager.instance.m_nLastPlayWave / CommonHeader.WorldGap) + 1;
                 int AddValue = DataManager.instance.vWorldBossMonsterInfo[nWorldIndex - 2].nNeedTicketValue * 2;
                 TextLabel.text = string.Format(HDTextLanguage.TextManager.instance.GetText(m_StoreData.strComment), AddValue);
                 break;
             case DefineEnum.PackageProductType.GoldGamble:
                 // This amount is shown in the text and held in Gold; GiveProduct works it out
                 // again at purchase time from the current wave.
-                Gold = Mathf.CeilToInt((float)DataManager.instance.m_nLastPlayWave / (float)CommonHeader.WorldGap) * CommonHeader.StoreDefaultBuyGold;
+                Gold = Mathf.CeilToInt((float)DataManager.instance.m_nLastPlayWave / CommonHeader.WorldGap) * CommonHeader.StoreDefaultBuyGold;
                 TextLabel.text = string.Format(HDTextLanguage.TextManager.instance.GetText(m_StoreData.strComment), Gold);
                 break;
             default:
@@ -288,7 +288,7 @@ public class StoreCellObject : UIReuseScrollViewCell
             case DefineEnum.PackageProductType.BossTicket:
                 // Same formula as in Init: wave 250 reads element 2 of the boss table, and the
                 // ticket count is twice that boss's need.
-                int nWorldIndex = Mathf.CeilToInt(DataManager.instance.m_nLastPlayWave / 100f) + 1;
+                int nWorldIndex = Mathf.CeilToInt((float)DataManager.instance.m_nLastPlayWave / CommonHeader.WorldGap) + 1;
                 int AddValue = DataManager.instance.vWorldBossMonsterInfo[nWorldIndex - 2].nNeedTicketValue * 2;
                 HDPopup.PopupManager.instance.CreateTextPopup(string.Format(HDTextLanguage.TextManager.instance.GetText("BuyTicketText"), AddValue), DefineEnum.PopupAddType.Overlap);
                 DataManager.instance.AddTicket(AddValue, true);
@@ -307,13 +307,13 @@ public class StoreCellObject : UIReuseScrollViewCell
             case DefineEnum.PackageProductType.EquipmentMaterialGamble:
                 GameObject EquipmentMaterialGambleObj = HDPopup.PopupManager.instance.CreatePopup(DefineEnum.PopupType.EquipmentMaterialPopup, DefineEnum.PopupAddType.Overlap);
 
-                int nWorldCount = Mathf.CeilToInt((float)DataManager.instance.m_nLastPlayWave / (float)CommonHeader.WorldGap);
+                int nWorldCount = Mathf.CeilToInt((float)DataManager.instance.m_nLastPlayWave / CommonHeader.WorldGap);
                 EquipmentMaterialGambleObj.GetComponent<EquipmentMaterialPopup>().GambleMaterial(nWorldCount * 10, nWorldCount * 50);
                 break;
             case DefineEnum.PackageProductType.GoldGamble:
                 // Recomputed from the current wave, so the payout follows progress made after the
                 // row was drawn.
-                int nGambleGold = Mathf.CeilToInt((float)DataManager.instance.m_nLastPlayWave / (float)CommonHeader.WorldGap) * CommonHeader.StoreDefaultBuyGold;
+                int nGambleGold = Mathf.CeilToInt((float)DataManager.instance.m_nLastPlayWave / CommonHeader.WorldGap) * CommonHeader.StoreDefaultBuyGold;
                 GameObject GoldGambleObj = HDPopup.PopupManager.instance.CreatePopup(DefineEnum.PopupType.GoldBuyPopup, DefineEnum.PopupAddType.Overlap);
                 GoldGambleObj.GetComponent<GoldBuyPopup>().GambleSetting(nGambleGold);
                 break;
