@@ -74,11 +74,10 @@ public class StorePowderAdCellObject : UIReuseScrollViewCell
 
     public void BuyButtonClick()
     {
-        AdsManager adsManager = AdsManager.Instance;
         HDSound.SoundManager.instance.SoundPlay(HDSound.eSound.ButtonClick);
 
         // ShowAd returns false when no ad can be shown; the callback is used only when one plays.
-        bool isAvailable = adsManager.ShowAd(AdsManager.ADProducts.DontCare, OnAdsShowResultCallBack);
+        bool isAvailable = AdsManager.Instance.ShowAd(AdsManager.ADProducts.DontCare, OnAdsShowResultCallBack);
 
         if (!isAvailable)
         {
