@@ -145,7 +145,7 @@ namespace UnityEngine
 			{
 				foreach (GameObject go in m_Objects.ToArray())
 				{
-					foreach (MonoBehaviour behaviour in go.m_Components.FindAll(component => component is MonoBehaviour).ToArray())
+					foreach (MonoBehaviour behaviour in go.m_Components.FindAll(component => component is MonoBehaviour))
 					{
 						if (!go.activeSelf || !behaviour.enabled)
 						{
